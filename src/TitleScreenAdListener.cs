@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TitleScreenAdListener : MonoBehaviour {
+
+	/// <summary>
+	/// The title screen ad hook runs once when the scene starts.
+	/// </summary>
+	void Start () {
+	}
+
+}
