@@ -26,8 +26,8 @@ public class DroppingHazard : MonoBehaviour {
 	}
 	
 	public void Explode () {
-		// Throws if nothing is subscribed to the event.
-		OnExplosion();
+		if (OnExplosion != null)
+			OnExplosion();
 		Instantiate(explosion, transform.position, explosion.rotation);
 		// Destroys the parent, so this object must always have a parent.
 		Destroy(transform.parent.gameObject);

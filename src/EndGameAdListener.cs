@@ -18,8 +18,10 @@ public class EndGameAdListener : MonoBehaviour {
 	}
 	
 	void OnGameEnd () {
+		AdListener.ShowAd(false, 0);
 	}
 	
 	public void HideAds () {
+		AdListener.ShowAd(true, 0);
 	}
 }

@@ -116,6 +116,8 @@ public class PlayerNinja : MonoBehaviour {
 		kangkung.gameObject.SendMessage("DestroyThisKangkung");
 		// Raised without a null check, so at least one listener must be subscribed.
 		OnKangkungSave();
+		if (KangkungCounter.kangkungWheelbarrowed <= 0 && OnLastKangkungCollected != null)
+			OnLastKangkungCollected();
 	}
 	
 	/// <summary>

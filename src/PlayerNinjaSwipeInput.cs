@@ -143,8 +143,8 @@ public class PlayerNinjaSwipeInput : MonoBehaviour {
 	
 	void InstantiateThruster() {
 		Instantiate(thrustersEffect, jetPackExhaust.position, thrustersEffect.rotation);
-		// Raised without a null check, so at least one listener must be subscribed.
-		OnRocketBoost();
+		if (OnRocketBoost != null)
+			OnRocketBoost();
 	}
 	
 	public void SetDesperationAnimation() {

@@ -6,6 +6,7 @@ public class TitleScreenAdListener : MonoBehaviour {
 	/// The title screen ad hook runs once when the scene starts.
 	/// </summary>
 	void Start () {
+		AdListener.ShowAd(false, 0);
 	}
 
 }

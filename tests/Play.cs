@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the example's scenes afresh from "Loader", as the example does, with its own stored data,
+/// and plays the example's actions; what is printed is kept.
+/// </summary>
+public sealed class Play : IDisposable {
+
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	readonly string prefs = Path.GetTempFileName();
+
+	public Play (bool signedOut = false) {
+		Console.SetOut(output);
+		Engine.Reset();
+		GameCenterManager.signedOut = signedOut;
+		GameCenterManager.dispatcher = new EventDispatcher();
+		GameCenterManager.boards.Clear();
+		IOSDialog.open = null;
+		FB.refuseLogin = signedOut;
+		FB.IsLoggedIn = false;
+		FB.lastPost = null;
+		CharacterSelectorManager.characterSelectable = true;
+		PlayerPrefs.path = prefs;
+		Scenes.Register();
+		Engine.Start("Loader");
+	}
+
+	public string Output { get { return output.ToString(); } }
+
+	public Play Do (params string[] actions) {
+		foreach (string action in actions) Commands.Run(action);
+		return this;
+	}
+
+	/// <summary>
+	/// From the loader to the first frames of round one with that character.
+	/// </summary>
+	public Play Pick (string character = "Jib") {
+		return Do("wait 2.1", "click " + character, "wait 1.6");
+	}
+
+	public static GameObject Find (string name) {
+		return GameObject.Find(name);
+	}
+
+	public void Dispose () {
+		Engine.Reset();
+		Console.SetOut(console);
+		File.Delete(prefs);
+	}
+}
