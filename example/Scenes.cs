@@ -181,7 +181,9 @@ public static class Scenes {
 	/// </summary>
 	static GameObject Rig (string name, Transform parent, Transform[] lanes) {
 		GameObject root = Make(name, 0, 0, parent, "Player");
-		root.AddComponent<Rigidbody2D>().gravityScale = 0;
+		var body = root.AddComponent<Rigidbody2D>();
+		body.gravityScale = 0;
+		body.mass = 0.5f;
 		var swapper = root.AddComponent<JibModelSwapper>();
 
 		GameObject running = Make("Running", 0, 0, root.transform);
@@ -270,7 +272,7 @@ public static class Scenes {
 		GameObject wall = Make(name, x, 100, null, "FlightBlocks");
 		var block = wall.AddComponent<FlightBlocks>();
 		block.bounce = bounce;
-		block._collider = Box(wall, 1, 60);
+		block._collider = Box(wall, 1, 260);
 	}
 
 	static Transform Instructions (string name, bool isMobile, bool hideOnFirstSwipe) {

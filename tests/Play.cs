@@ -50,6 +50,18 @@ public sealed class Play : IDisposable {
 		return GameObject.Find(name);
 	}
 
+	/// <summary>
+	/// How many active objects have that name.
+	/// </summary>
+	public static int Count (string name) {
+		int count = 0;
+		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+			if (t.gameObject.name == name) count++;
+		return count;
+	}
+
+	public static Vector3 Hero { get { return GameObject.FindGameObjectWithTag("Player").transform.position; } }
+
 	public void Dispose () {
 		Engine.Reset();
 		Console.SetOut(console);

@@ -7,8 +7,13 @@ namespace UnityEngine {
 
 	public class Object {
 
-		public string name;
 		internal bool destroyed;
+		string objectName;
+
+		public virtual string name {
+			get { return objectName; }
+			set { objectName = value; }
+		}
 
 		internal virtual bool Alive { get { return !destroyed; } }
 
@@ -134,6 +139,7 @@ namespace UnityEngine {
 
 		internal override bool Alive { get { return !destroyed && !(owner is null) && !owner.destroyed; } }
 
+		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
