@@ -174,6 +174,7 @@ public static class Scenes {
 		pauseMenu.tweenAlpha.eventReceiver = pauseMenuObject;
 		pauseMenu.tweenAlpha.callWhenFinished = "UnfreezeTime";
 		pauseMenu.buttonSet = Inactive(Make("PauseMenuButtons", 0, 0, pauseMenuObject.transform));
+		pauseMenu.buttonSet.AddComponent<UILabel>().text = "Paused";
 	}
 
 	/// <summary>
@@ -286,6 +287,7 @@ public static class Scenes {
 	static GameObject Button (string name) {
 		GameObject button = Make(name, 0, 0);
 		button.AddComponent<AudioSource>();
+		button.AddComponent<UILabel>().text = name;
 		return Inactive(button);
 	}
 

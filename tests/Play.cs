@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,26 @@ public sealed class Play : IDisposable {
 	/// </summary>
 	public Play Pick (string character = "Jib") {
 		return Do("wait 2.1", "click " + character, "wait 1.6");
+	}
+
+	/// <summary>
+	/// A whole game with fixed draws: round one in the middle lane, round two without a move, round
+	/// three by taps on the nearest kangkung; it stops on the frame the game ends.
+	/// </summary>
+	public Play PlayToTheEnd () {
+		UnityEngine.Random.seed = 1;
+		Pick().Do("wait 32");
+		for (int taps = 0; GameManager.gamePhase == GamePhase.three && taps < 100; taps++) TapNearestKangkung().Do("wait 0.2");
+		for (int frames = 0; GameManager.gamePhase != GamePhase.endGame && frames < 1000; frames++) Engine.Frame();
+		return this;
+	}
+
+	public Play TapNearestKangkung () {
+		AirborneKangkung nearest = null;
+		foreach (AirborneKangkung k in UnityEngine.Object.FindObjectsOfType<AirborneKangkung>())
+			if (!nearest || (k.transform.position - Hero).magnitude < (nearest.transform.position - Hero).magnitude) nearest = k;
+		Vector3 at = nearest.transform.position;
+		return Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", at.x, at.y));
 	}
 
 	public static GameObject Find (string name) {
