@@ -101,7 +101,6 @@ public class EndTests {
 	[Fact]
 	public void AScoreNotAboveTheStoredHighScoreIsNeitherStoredNorReported () {
 		using (var play = new Play()) {
-			play.Pick();
 			PlayerPrefs.SetInt("Highscore", 1000);
 			play.PlayToTheEnd().Do("wait 6");
 			Assert.Equal(1000, PlayerPrefs.GetInt("Highscore"));
