@@ -81,7 +81,6 @@ namespace UnityEngine {
 			Time.timeScale = 1;
 			Application.targetFrameRate = -1;
 			Application.loadedLevelName = "";
-			Input.EndFrame();
 			Input.SetMouse(Vector3.zero, false);
 			Input.EndFrame();
 		}
