@@ -92,17 +92,17 @@ namespace UnityEngine {
 		public static void Frame () {
 			frameCount++;
 			time += Time.deltaTime;
-			foreach (MonoBehaviour mb in Live()) {
+			foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>()) {
 				if (mb.live && !mb.started) {
 					mb.started = true;
 					Call(mb, "Start");
 				}
 			}
 			if (Time.timeScale > 0) {
-				foreach (MonoBehaviour mb in Live()) if (mb.live && mb.started) Call(mb, "FixedUpdate");
+				foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>()) if (mb.live && mb.started) Call(mb, "FixedUpdate");
 				Physics2D.Step(Time.deltaTime);
 			}
-			foreach (MonoBehaviour mb in Live()) if (mb.live && mb.started) Call(mb, "Update");
+			foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>()) if (mb.live && mb.started) Call(mb, "Update");
 			RunInvokes();
 			RunRoutines();
 			RunDestroys();
@@ -112,15 +112,6 @@ namespace UnityEngine {
 				LoadNow(level);
 			}
 			Input.EndFrame();
-		}
-
-		static List<MonoBehaviour> Live () {
-			var live = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour mb) live.Add(mb);
-			return live;
 		}
 
 		internal static void LoadLevel (string level) {
