@@ -14,7 +14,7 @@ public static class Program {
 		bool signedOut = Array.IndexOf(args, "--signed-out") >= 0;
 		GameCenterManager.signedOut = signedOut;
 		FB.refuseLogin = signedOut;
-		PlayerPrefs.path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "kangkung-example", "prefs.txt");
+		PlayerPrefs.path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "kangkung-example", "prefs.txt");
 		Scenes.Register();
 		Engine.Start("Loader");
 		string line;
