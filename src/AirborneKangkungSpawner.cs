@@ -54,10 +54,11 @@ public class AirborneKangkungSpawner : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Does nothing once the stock is gone, so a wave can come in smaller than a full section.
+	/// Does nothing once every vegetable in stock is on screen, so a wave can come in smaller than a
+	/// full section.
 	/// </summary>
 	void SpawnOneKangkung(){
-		if(KangkungCounter.kangkungWheelbarrowed > 0){
+		if(KangkungCounter.kangkungWheelbarrowed > numberOfKangkungsLeftInThisSection){
 			Vector3 spawnPoint = this.transform.position;
 			spawnPoint.x = Random.Range(-9f, 9f);
 			spawnPoint.y += Random.Range(-3f, 3f);

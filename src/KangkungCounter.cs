@@ -74,6 +74,7 @@ public class KangkungCounter : MonoBehaviour {
 						break;
 					
 					case GamePhase.three:
+					case GamePhase.threeEnd:
 						currentKangkungCount = kangkungSaved;
 						kangkungCounterLabel.text = currentKangkungCount + " Saved. " + kangkungWheelbarrowedInTotal + " Left!";
 						kangkungCounterFrame.SetActive(true);

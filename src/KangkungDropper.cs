@@ -23,8 +23,8 @@ public class KangkungDropper : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Spawn rate is harvested count over phase length, rounded up and capped at 20. For example,
-	/// 100 harvested over 10 seconds gives 10 per second.
+	/// Spawn rate is harvested count over phase length, rounded up, at least 1 and capped at 20. For
+	/// example, 100 harvested over 10 seconds gives 10 per second.
 	/// </summary>
 	void OnWheelbarrowRunStart () {
 		if(InstructionsInitializer.onMobile){
@@ -34,7 +34,7 @@ public class KangkungDropper : MonoBehaviour {
 		}
 		
 		kangkungToSpawnPerSecond = Mathf.Clamp(Mathf.CeilToInt(
-				(float)KangkungCounter.kangkungHarvested / (float)GameManager.wheelbarrowDuration), 0, 20);
+				(float)KangkungCounter.kangkungHarvested / (float)GameManager.wheelbarrowDuration), 1, 20);
 		Debug.Log("Kangkungs to spawn per second: " + kangkungToSpawnPerSecond);
 		
 		Debug.Log("Total Kangkungs Harvested: " + KangkungCounter.kangkungHarvested);
@@ -57,9 +57,9 @@ public class KangkungDropper : MonoBehaviour {
 		}
 		
 		for(int iteratorInt = 0;iteratorInt < kangkungToSpawnPerSecond; iteratorInt++){
-			// DroppingKangkung only lowers the pool in its own Start, so this check trails spawns
-			// made in the same tick.
-			if(KangkungCounter.kangkungHarvested > 0){
+			// DroppingKangkung only lowers the pool in its own Start, so this check counts the spawns
+			// already made in the same tick.
+			if(KangkungCounter.kangkungHarvested > iteratorInt){
 				Instantiate(droppingKangkung, spawnPoint, droppingKangkung.rotation);
 				
 			} else {
@@ -67,6 +67,7 @@ public class KangkungDropper : MonoBehaviour {
 				// The speed change comes before the event so listeners already see the new speed.
 				GameManager.gameSpeed = 40f;
 				OnEndOfKangkungDrop();
+				break;
 			}
 		}
 	}

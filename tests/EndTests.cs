@@ -23,7 +23,8 @@ public class EndTests {
 			Assert.Equal(saved, Play.Count("Save(Clone)"));
 			while (GameManager.gamePhase == GamePhase.three) play.TapNearestKangkung().Do("wait 0.2");
 			Assert.Equal(GamePhase.threeEnd, GameManager.gamePhase);
-			Assert.True(KangkungCounter.kangkungSaved >= stock);
+			Assert.Equal(stock, KangkungCounter.kangkungSaved);
+			Assert.Equal(0, Play.Count("AirborneKangkung(Clone)"));
 			Assert.False(Play.Find("PauseButton"));
 			Assert.False(Play.Find("Truck"));
 			play.Do("wait 5");
@@ -53,9 +54,9 @@ public class EndTests {
 	}
 
 	[Fact]
-	public void ASectionIsTheStockOverTenRoundedUpBetweenTenAndThirty () {
-		int[] stocks = { 5, 150, 400 };
-		int[] sections = { 10, 15, 30 };
+	public void ASectionIsTheStockOverTenRoundedUpBetweenTenAndThirtyAndNoMoreThanTheStock () {
+		int[] stocks = { 5, 50, 150, 400 };
+		int[] sections = { 5, 10, 15, 30 };
 		for (int i = 0; i < stocks.Length; i++) {
 			using (var play = new Play()) {
 				play.Pick().Do("key DownArrow");

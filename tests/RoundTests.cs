@@ -81,6 +81,21 @@ public class RoundTests {
 	}
 
 	[Fact]
+	public void TheDropEndsOnceThePoolIsSpentEvenAnEmptyOneAndNeverOverdrawsIt () {
+		foreach (int harvested in new[] { 0, 41 }) {
+			using (var play = new Play()) {
+				UnityEngine.Random.seed = 1;
+				play.Pick().Do("key DownArrow", "wait 4.6");
+				KangkungCounter.kangkungHarvested = harvested;
+				for (int steps = 0; GameManager.gameSpeed != 40 && GameManager.gamePhase != GamePhase.three && steps < 400; steps++) play.Do("wait 0.1");
+				play.Do("wait 0.1");
+				Assert.Equal(40, GameManager.gameSpeed);
+				Assert.Equal(0, KangkungCounter.kangkungHarvested);
+			}
+		}
+	}
+
+	[Fact]
 	public void TheSpeedStepsUpOnTheSecondsGameManagerNames () {
 		using (var play = new Play()) {
 			play.Pick().Do("wait 1.9");
