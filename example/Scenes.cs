@@ -237,7 +237,7 @@ public static class Scenes {
 		swapper.runningModel = running;
 		swapper.wheelbarrowModel = Inactive(wheelbarrow);
 		swapper.ninjaModel = Inactive(ninjaObject);
-		swapper.endGmeModel = Inactive(endGame);
+		swapper.endGameModel = Inactive(endGame);
 		return Inactive(root);
 	}
 

@@ -9,7 +9,7 @@ public class JibModelSwapper : MonoBehaviour {
 	public GameObject runningModel;
 	public GameObject wheelbarrowModel;
 	public GameObject ninjaModel;
-	public GameObject endGmeModel;
+	public GameObject endGameModel;
 	
 	void OnEnable() {
 		GameManager.OnWheelbarrowRunStart += OnWheelbarrowRunStart;
@@ -42,6 +42,6 @@ public class JibModelSwapper : MonoBehaviour {
 	/// </summary>
 	void OnGameEnd() {
 		ninjaModel.SetActive(false);
-		endGmeModel.SetActive(true);
+		endGameModel.SetActive(true);
 	}
 }
