@@ -12,9 +12,7 @@ public class CharacterEnabler : MonoBehaviour {
 	/// Turns on only the chosen character. An unknown value falls back to jib.
 	/// </summary>
 	void EnableCharacter () {
-		PlayableCharacter currentCharacter = CharacterSelector.selectedCharacter;
-		
-		switch(currentCharacter){
+		switch(CharacterSelector.selectedCharacter){
 		case PlayableCharacter.anwar:
 			anwar.SetActive(true);
 			break;

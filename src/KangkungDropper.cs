@@ -34,7 +34,7 @@ public class KangkungDropper : MonoBehaviour {
 		}
 		
 		kangkungToSpawnPerSecond = Mathf.Clamp(Mathf.CeilToInt(
-				(float)KangkungCounter.kangkungHarvested / (float)GameManager.wheelbarrowDuration), 1, 20);
+				(float)KangkungCounter.kangkungHarvested / GameManager.wheelbarrowDuration), 1, 20);
 		Debug.Log("Kangkungs to spawn per second: " + kangkungToSpawnPerSecond);
 		
 		Debug.Log("Total Kangkungs Harvested: " + KangkungCounter.kangkungHarvested);

@@ -36,12 +36,10 @@ public class LanePool : MonoBehaviour {
 			// Empty lanes until the dropper signals the last kangkung has fallen, then end lanes
 			// only.
 			if (!allKangkungHasDropped) {
-				Transform emptySetClone = emptySet;
-				Instantiate(emptySetClone, spawnPos, emptySetClone.rotation);
+				Instantiate(emptySet, spawnPos, emptySet.rotation);
 			}
 			else {
-				Transform endSetClone = endSet;
-				Instantiate(endSetClone, spawnPos, endSetClone.rotation);
+				Instantiate(endSet, spawnPos, endSet.rotation);
 			}
 		}
 		else {

@@ -43,7 +43,7 @@ public class PlayerNinjaInput : MonoBehaviour {
 			mousePos.z = 15;
 			// Looks only on the Tapable layer, 2 units upward from the tap point; z 15 sets the
 			// depth ScreenToWorldPoint uses.
-			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(mousePos), Vector2.up, 2, 1 << LayerMask.NameToLayer("Tapable"));;
+			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(mousePos), Vector2.up, 2, 1 << LayerMask.NameToLayer("Tapable"));
 			Debug.DrawRay(Camera.main.ScreenToWorldPoint(mousePos), Vector2.up, Color.red);
 				
 			if (hit) {

@@ -127,7 +127,6 @@ public class PlayerNinjaSwipeInput : MonoBehaviour {
 	public void WallBounce(float bounceFactor) {
 		inputEnabled = false;
 		Invoke("ReenableInput", 0.2f);
-		Vector3 tempVelocity = _rigidBody.velocity;
 		_rigidBody.velocity = Vector3.zero;
 		_rigidBody.AddForce(new Vector2(bounceFactor, 300));
 	}

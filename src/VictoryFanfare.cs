@@ -129,7 +129,7 @@ public class VictoryFanfare : MonoBehaviour {
 		
 		// The step is one twentieth of the score, rounded up. E.g. 45 saved gives steps of 3 and
 		// reaches 45 after 15 ticks, 1.5 s.
-		int twentiethOfKangkungSaved = Mathf.CeilToInt((float)KangkungCounter.kangkungSaved / (float)20);
+		int twentiethOfKangkungSaved = Mathf.CeilToInt((float)KangkungCounter.kangkungSaved / 20);
 		
 		if (scoreCounter < KangkungCounter.kangkungSaved) {
 			int previousScore = scoreCounter;
