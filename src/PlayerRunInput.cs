@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Moves the hero between lanes: curLane indexes lanes and stays within 0-2, so lanes needs at
@@ -15,7 +14,6 @@ public class PlayerRunInput : MonoBehaviour {
 	private GestureSystem gs;
 	private Transform _transform;
 	
-	static private Dictionary<string,int> au;
 	public int curLane = 1;
 	public float speed = 10;
 	
