@@ -43,40 +43,40 @@ public class LanePool : MonoBehaviour {
 			}
 		}
 		else {
-			Transform landSetClone = GetRandomLand();
-			Instantiate (landSetClone, spawnPos, landSetClone.rotation);
+			Transform landSet = GetRandomLand();
+			Instantiate (landSet, spawnPos, landSet.rotation);
 		}
 		
 	}
 	
 	Transform GetRandomLand () {
 		
-		Transform landSetClone = null;
+		Transform landSet = null;
 		
 		// Tiers follow gameTime in seconds; e.g. second 15 draws from mediumSet. Round three
 		// resets gameTime, so its lanes start from superEasySet again. Each set needs at least one
 		// entry.
 		if (GameManager.gameTime < 4) {
-			landSetClone = superEasySet[Random.Range(0, superEasySet.Length)];
-			return landSetClone;
+			landSet = superEasySet[Random.Range(0, superEasySet.Length)];
+			return landSet;
 		}
 		else if (GameManager.gameTime < 12) {
-			landSetClone = easySet[Random.Range(0, easySet.Length)];	
-			return landSetClone;
+			landSet = easySet[Random.Range(0, easySet.Length)];	
+			return landSet;
 		}
 		else if (GameManager.gameTime < 22) {
-			landSetClone = mediumSet[Random.Range(0, mediumSet.Length)];	
-			return landSetClone;
+			landSet = mediumSet[Random.Range(0, mediumSet.Length)];	
+			return landSet;
 		}
 		else if (GameManager.gameTime < 40) {
-			landSetClone = hardSet[Random.Range(0, hardSet.Length)];	
-			return landSetClone;
+			landSet = hardSet[Random.Range(0, hardSet.Length)];	
+			return landSet;
 		}
 		else if (GameManager.gameTime >= 40) {
-			landSetClone = superHardSet[Random.Range(0, superHardSet.Length)];
+			landSet = superHardSet[Random.Range(0, superHardSet.Length)];
 		}
 		
-		return landSetClone;
+		return landSet;
 		
 	}
 	
